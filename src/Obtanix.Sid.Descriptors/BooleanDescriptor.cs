@@ -1,0 +1,9 @@
+namespace Obtanix.Sid.Descriptors
+{
+    /// <summary>
+    /// The data type of a parameter that is true or false.
+    /// </summary>
+    public class BooleanDescriptor
+    {
+    }
+}
