@@ -55,6 +55,10 @@ namespace Obtanix.Localize
         {
             DisposeLocalizationAddIn();
             _resourcesFolder = null;
+            if (_resourceSet != null)
+            {
+                _resourceSet.Close();
+            }
             _resourceSet = null;
         }
 
@@ -107,10 +111,15 @@ namespace Obtanix.Localize
 
         /// <summary>
         /// The default locale never uses a resource file, so its text is always the default text. A
-        /// missing file also falls back to default text.
+        /// missing file also falls back to default text. The previous set is closed first.
         /// </summary>
         public static void UpdateResourceSet()
         {
+            if (_resourceSet != null)
+            {
+                _resourceSet.Close();
+                _resourceSet = null;
+            }
             if (_currentCulture == null || _currentCulture.Equals(_defaultLocale))
             {
                 _resourceSet = null;
@@ -228,6 +237,7 @@ namespace Obtanix.Localize
                 if (library != null)
                 {
                     availableAddIns.Add(candidateFile.Substring(candidateFile.LastIndexOf(Path.DirectorySeparatorChar) + 1));
+                    library.Dispose();
                 }
             }
 

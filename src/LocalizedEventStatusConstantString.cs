@@ -91,8 +91,9 @@ namespace Obtanix.Localize
         }
 
         /// <summary>
-        /// Fired when the object's data changes.
+        /// Fired when the object's data changes. Subscribers are not serialized with the object.
         /// </summary>
+        [field: NonSerialized]
         public event Action<LocalizedEventStatusConstantString> Changed;
         #endregion
 

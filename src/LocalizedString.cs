@@ -248,6 +248,7 @@ namespace Obtanix.Localize
         private readonly EnumerationDescriptor _descriptor;
         private readonly Element[] _localizedElements;
         private String _elseLocIndex;
+        private static EnumerationDescriptor _booleanEnumerationDescriptor;
 
         private LocalizedEnumeration(EnumerationDescriptor enumDescriptor)
         {
@@ -260,7 +261,8 @@ namespace Obtanix.Localize
         }
 
         /// <summary>
-        /// A new descriptor is built on every access. Its element names are Boolean.TrueString and
+        /// The descriptor is built on first access and then kept, so the indices assigned to it stay.
+        /// Its element names are Boolean.TrueString and
         /// Boolean.FalseString ("True" = 1, "False" = 0), so display lookups match the parameter's
         /// text values.
         /// </summary>
@@ -268,6 +270,10 @@ namespace Obtanix.Localize
         {
             get
             {
+                if (_booleanEnumerationDescriptor != null)
+                {
+                    return Get(_booleanEnumerationDescriptor);
+                }
                 EnumerationDescriptor.EnumerationElement[] elements = {
                                                                           new EnumerationDescriptor.
                                                                               EnumerationElement(
@@ -276,9 +282,9 @@ namespace Obtanix.Localize
                                                                               EnumerationElement(
                                                                               Boolean.FalseString, 0)
                                                                       };
-                EnumerationDescriptor _enumerationDescriptor =
+                _booleanEnumerationDescriptor =
                     new EnumerationDescriptor("DummyToolKitBooleanEnumeration", elements);
-                return Get(_enumerationDescriptor);
+                return Get(_booleanEnumerationDescriptor);
             }
         }
 
@@ -504,7 +510,7 @@ namespace Obtanix.Localize
 
         public override Int32 GetHashCode()
         {
-            return base.GetHashCode();
+            return _descriptor.GetHashCode();
         }
 
         /// <summary>

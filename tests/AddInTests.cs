@@ -107,6 +107,7 @@ namespace Obtanix.Localize.Tests
             Assert.Equal("Other", _enumeration.GetWritableValue("Andere").AsString());
             LocalizationProvider.CurrentCulture = CultureInfo.GetCultureInfo("fr-FR");
             Assert.Equal("Arrêt, Overload", collection.ToString());
+            File.Open(Path.Combine(_temporary, "de-DE.resources"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             LocalizationProvider.CurrentCulture = null;
             LocalizationProvider.CurrentCultureChanged -= handler;
 

@@ -29,6 +29,7 @@ namespace Obtanix.Localize.Tests
             var other = new ParameterDescriptor(null);
 
             Assert.Equal("True, False", boolean.ToString());
+            Assert.Same(boolean, LocalizedEnumeration.Get(new ParameterDescriptor(new BooleanDescriptor())));
             Assert.Same(LocalizedEnumeration.NullLocalizedEnumeration, LocalizedEnumeration.Get(other));
             Assert.False(LocalizedEnumeration.Get(other).CanLocalize);
             Assert.Same(existing, LocalizedEnumeration.Get(existing, other));

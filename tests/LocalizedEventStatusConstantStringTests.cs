@@ -20,6 +20,8 @@ namespace Obtanix.Localize.Tests
         public void ToStringIsSortedWithEachTextOnceAndSurvivesSaving()
         {
             LocalizedEventStatusConstantString states = Descriptors.States();
+            var changes = 0;
+            states.Changed += changed => changes++;
 
             Assert.Equal("Alarm, Off, On, Overload", states.ToString());
             Assert.Equal("Alarm, Off, On, Overload", Descriptors.RoundTrip(states).ToString());
