@@ -262,9 +262,8 @@ namespace Obtanix.Localize
 
         /// <summary>
         /// The descriptor is built on first access and then kept, so the indices assigned to it stay.
-        /// Its element names are Boolean.TrueString and
-        /// Boolean.FalseString ("True" = 1, "False" = 0), so display lookups match the parameter's
-        /// text values.
+        /// Its element names are Boolean.TrueString and Boolean.FalseString ("True" = 1, "False" = 0),
+        /// so display lookups match the parameter's text values.
         /// </summary>
         private static LocalizedEnumeration BooleanEnumeration
         {
