@@ -36,8 +36,7 @@ namespace Obtanix.Localize
         /// </summary>
         public override Boolean CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
         {
-            var isStringAndLocalizing = (sourceType == typeof(String) && !LocalizationProvider.AddInAssigned);
-            return isStringAndLocalizing || base.CanConvertFrom(context, sourceType);
+            return (sourceType == typeof(String) && !LocalizationProvider.AddInAssigned) || base.CanConvertFrom(context, sourceType);
         }
 
         /// <summary>
@@ -45,8 +44,7 @@ namespace Obtanix.Localize
         /// </summary>
         public override Object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, Object value)
         {
-            Boolean converted = (value == null || value is String);
-            if (converted)
+            if (value == null || value is String)
             {
                 return new LocalizedString(value as String);
             }
@@ -217,8 +215,7 @@ namespace Obtanix.Localize
                                                                    Object value,
                                                                    Attribute[] attributes)
         {
-            var collection = (LocalizedEventStatusConstantString) value;
-            return collection.GetProperties(attributes);
+            return ((LocalizedEventStatusConstantString) value).GetProperties(attributes);
         }
     }
 
@@ -233,8 +230,7 @@ namespace Obtanix.Localize
                                                                    Object value,
                                                                    Attribute[] attributes)
         {
-            var collection = (LocalizedEnumeration) value;
-            return collection.GetProperties(attributes);
+            return ((LocalizedEnumeration) value).GetProperties(attributes);
         }
     }
 
@@ -312,8 +308,7 @@ namespace Obtanix.Localize
 
         public static LocalizedEnumeration Get(ParameterDescriptor parameterDescriptor)
         {
-            var bd = parameterDescriptor.DataTypeDescriptor as BooleanDescriptor;
-            if (bd != null)
+            if (parameterDescriptor.DataTypeDescriptor is BooleanDescriptor)
             {
                 return BooleanEnumeration;
             }
@@ -333,8 +328,7 @@ namespace Obtanix.Localize
         /// </summary>
         public static LocalizedEnumeration Get(LocalizedEnumeration existing, ParameterDescriptor parameterDescriptor)
         {
-            var bd = parameterDescriptor.DataTypeDescriptor as BooleanDescriptor;
-            if (bd != null)
+            if (parameterDescriptor.DataTypeDescriptor is BooleanDescriptor)
             {
                 return BooleanEnumeration;
             }
@@ -345,7 +339,7 @@ namespace Obtanix.Localize
                 return existing;
             }
 
-            return Get(existing, ((EnumeratedIntegerDescriptor)parameterDescriptor.DataTypeDescriptor).Enumeration);
+            return Get(existing, ed.Enumeration);
         }
 
         /// <summary>
