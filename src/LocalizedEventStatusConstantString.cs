@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text;
 using System.ComponentModel;
 using System.Drawing;
 
@@ -312,8 +311,7 @@ namespace Obtanix.Localize
             // empty string.
             Array.Sort(stringList);
 
-            StringBuilder sb = new StringBuilder(String.Join(", ", stringList));
-            return sb.ToString();
+            return String.Join(", ", stringList);
         }
 
         #region Class ElementPropertyDescriptor
