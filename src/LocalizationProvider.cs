@@ -122,14 +122,12 @@ namespace Obtanix.Localize
             }
             if (_currentCulture == null || _currentCulture.Equals(_defaultLocale))
             {
-                _resourceSet = null;
                 return;
             }
 
             String file = ResourceFilePath(_currentCulture);
             if (File.Exists(file) == false)
             {
-                _resourceSet = null;
                 return;
             }
             _resourceSet = new ResourceSet(file);
