@@ -192,8 +192,6 @@ namespace Obtanix.Localize
         [Browsable(false)]
         public ParameterName Name
         {
-            // A new instance is cached in the descriptor's Translations, so every caller for one
-            // descriptor shares it, including its assigned indices and its Changed subscribers.
             get { return _descriptor.Name; }
         }
 
@@ -208,8 +206,7 @@ namespace Obtanix.Localize
         }
 
         /// <summary>
-        /// value must be a LocalizedEnumerationConverter-style LocalizedEventStatusConstantString;
-        /// any other type fails the cast.
+        /// value must be a LocalizedEventStatusConstantString; any other type fails the cast.
         /// </summary>
         public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context,
                                                                    Object value,
@@ -283,6 +280,10 @@ namespace Obtanix.Localize
             }
         }
 
+        /// <summary>
+        /// A new instance is cached in the descriptor's Translations, so every caller for one
+        /// descriptor shares it, including its assigned indices and its Changed subscribers.
+        /// </summary>
         public static LocalizedEnumeration Get(EnumerationDescriptor enumDescriptor)
         {
             var translations = enumDescriptor.Translations as LocalizedEnumeration;
