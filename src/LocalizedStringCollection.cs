@@ -106,7 +106,7 @@ namespace Obtanix.Localize
         }
         #endregion
 
-        #region ElementPropertyDescriptor
+        #region Class LocalizedStringPropertyDescriptor
 
         /// <summary>
         /// Support class for showing collection elements in property grids
